@@ -16,13 +16,13 @@ namespace UnityEngine {
 		}
 
 		// Puts a copy of the original's object, with its name and tag, into the scene.
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			GameObject source = Owner(original);
+		public static Object Instantiate (Component original, Vector3 position, Quaternion rotation) {
+			GameObject source = original.gameObject;
 			var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			GameObject.scene.Add(copy);
-			return original is Component ? copy.transform : copy;
+			return copy.transform;
 		}
 
 		public static Object FindObjectOfType (Type type) {
