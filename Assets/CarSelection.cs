@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Two menu screens share one window field: 0 shows the car list and buttons, 4 shows the
@@ -310,7 +309,7 @@ public class CarSelection : MonoBehaviour {
 	{
 		// Dividing by a float keeps the ratio fractional. For example, 800 / 480 is about 1.67,
 		// not 1.
-		Vector2 resizeRatio = new Vector2 (Screen.width / UnityBuiltins.parseFloat(screenWidth), Screen.height / UnityBuiltins.parseFloat(screenHeight));	
+		Vector2 resizeRatio = new Vector2 (Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);	
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (resizeRatio.x, resizeRatio.y, 1));
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Track choice screen. Each tile records the race number in BrainScript and then loads that
@@ -76,7 +75,7 @@ public class MapChanger : MonoBehaviour {
 	}
 	public static void AutoResize (int screenWidth, int screenHeight)
 	{
-		Vector2 resizeRatio = new Vector2 (Screen.width / UnityBuiltins.parseFloat(screenWidth), Screen.height / UnityBuiltins.parseFloat(screenHeight));	
+		Vector2 resizeRatio = new Vector2 (Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);	
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (resizeRatio.x, resizeRatio.y, 1));
 	}
 }
