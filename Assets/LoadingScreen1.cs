@@ -37,7 +37,7 @@ public class LoadingScreen1 : MonoBehaviour
     public static void AutoResize(int screenWidth, int screenHeight)
     {
         Vector2 scaleRatio = new Vector2((float)Screen.width /
-           (float)screenWidth, (float)Screen.height / (float)screenHeight);
+           screenWidth, (float)Screen.height / screenHeight);
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity,
            new Vector3(scaleRatio.x, scaleRatio.y, 1.0f));
     }
