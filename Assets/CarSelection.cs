@@ -4,7 +4,6 @@ using UnityEngine;
 /// Two menu screens share one window field: 0 shows the car list and buttons, 4 shows the
 /// not-enough-points notice with a back button that returns to 0.
 /// </summary>
-[System.Serializable]
 public class CarSelection : MonoBehaviour {
 	private BrainScript theBrain;
 	public int window;

@@ -4,7 +4,6 @@ using UnityEngine;
 /// Track choice screen. Each tile records the race number in BrainScript and then loads that
 /// track's scene.
 /// </summary>
-[System.Serializable]
 public class MapChanger : MonoBehaviour {
 	private BrainScript theBrain;
 	public int window;
